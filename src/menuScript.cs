@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class menuScript : MonoBehaviour
+{
+	public static int variation;
+}
