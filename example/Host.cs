@@ -20,6 +20,8 @@ public class Host
 	public void Load(string argument)
 	{
 		GameObject.scene.Clear();
+		scripts.Clear();
+		sensor = null;
 		Time.time = 0;
 		Application.quitCalled = false;
 		Application.levelAsked = null;
