@@ -114,7 +114,8 @@ public class JobTests : SceneTest
 	[Fact]
 	public void PartIIOpensTheGateAndReturnsHomeToVariation3()
 	{
-		ReachPartII();
+		Load(null);
+		Run("set meterLife -0.01", "wait 21");
 		Run("move 10 0 0");
 		Assert.Equal(90, Get("imagination01").eulerAngles.y, 3);
 		Run("enter abovePlayer");

@@ -31,10 +31,4 @@ public abstract class SceneTest
 		return GameObject.Find(name)?.transform;
 	}
 
-	// Variation 2 from the start through the partner's death and the day to the start of part II.
-	protected void ReachPartII()
-	{
-		Load(null);
-		Run("set meterLife -0.01", "wait 21");
-	}
 }
