@@ -30,5 +30,4 @@ public abstract class SceneTest
 	{
 		return GameObject.Find(name)?.transform;
 	}
-
 }
