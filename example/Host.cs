@@ -66,6 +66,7 @@ public class Host
 			return "";
 		int frames = 1;
 		Collider trigger = null;
+		Dictionary<string, object> before = Fields();
 		try
 		{
 			switch (words[0])
@@ -103,7 +104,6 @@ public class Host
 		{
 			return "not understood: " + line;
 		}
-		Dictionary<string, object> before = Fields();
 		if (trigger != null)
 			Send(words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", trigger);
 		Application.levelAsked = null;
