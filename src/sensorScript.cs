@@ -617,8 +617,8 @@ public virtual void Update()
 			playerPlace = 1;
 			player.transform.position = new Vector3(13.28272f, 1.798112f, -4.066142f);
 			playerCamera.transform.parent = player;
-			playerCamera.eulerAngles = new Vector3(Convert.ToSingle(0), Convert.ToSingle(0), Convert.ToSingle(0));
-			playerCamera.transform.localPosition = new Vector3(Convert.ToSingle(0), 0.9070835f, Convert.ToSingle(0));
+			playerCamera.eulerAngles = new Vector3(0, 0, 0);
+			playerCamera.transform.localPosition = new Vector3(0, 0.9070835f, 0);
 			playerAction = 0;
 		}
 		else
@@ -733,8 +733,8 @@ public virtual void Update()
 					playerPlace = 1;
 					player.transform.position = new Vector3(11.9253f, 2.672119f, -3.596642f);
 					playerCamera.transform.parent = player;
-					playerCamera.eulerAngles = new Vector3(Convert.ToSingle(0), Convert.ToSingle(0), Convert.ToSingle(0));
-					playerCamera.transform.localPosition = new Vector3(Convert.ToSingle(0), 0.9070835f, Convert.ToSingle(0));
+					playerCamera.eulerAngles = new Vector3(0, 0, 0);
+					playerCamera.transform.localPosition = new Vector3(0, 0.9070835f, 0);
 					// This second position overwrites the one set a few lines above. Only this
 					// last value takes effect.
 					player.transform.position = new Vector3(21.16221f, 2.672119f, -5.666597f);
