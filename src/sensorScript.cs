@@ -813,8 +813,7 @@ public virtual void Update()
 			// The turnedBlack flag makes the black screen appear and the fences rise only once.
 			if (!turnedBlack)
 			{
-				Transform blackInstance = null;
-				blackInstance = ((Transform)UnityEngine.Object.Instantiate(blackScreen, this.transform.position, this.transform.rotation));
+				UnityEngine.Object.Instantiate(blackScreen, this.transform.position, this.transform.rotation);
 				turnedBlack = true;
 				Vector3 fence01Pos = fence01.transform.position;
 				fence01Pos.y = 3.284196f;
