@@ -1083,6 +1083,6 @@ public virtual void Main()
 	chairLight = GameObject.Find("chairLight").transform;
 	throughWindow = GameObject.Find("throughwindow").transform;
 	// The window light is looked up by its object name, "throughwindow" in lower case.
-	throughWindowC = (Light)GameObject.Find("throughwindow").light;
+	throughWindowC = GameObject.Find("throughwindow").light;
 }
 }
